@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Management;
 using System.Net.Http;
@@ -35,7 +36,7 @@ namespace EvnoNor.Product_validation.Classes
         public cls_Validation()
         {
             //Wcf
-            API_Base_URL = "https://licence-service.example/Licence_Validation.svc/JSON/";
+            API_Base_URL = ConfigurationManager.AppSettings["API_Base_URL"] ?? "https://licence-service.example/Licence_Validation.svc/JSON/";
             APIUserName = "<API_USERNAME>";
             APIPassword = "<API_PASSWORD>";
         }
