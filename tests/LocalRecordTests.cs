@@ -11,17 +11,20 @@ namespace EvnoNor.Tests
 {
     public class LocalRecordTests
     {
-        readonly Validation_dbl objDb = new Validation_dbl();
+        static readonly Validation_dbl objDb = new Validation_dbl();
 
         public LocalRecordTests()
         {
             objDb.Document_bookmarks_prd_Delete();
         }
 
-        void Store(DateTime dtValidated, string strPaymentStatus, string strPlan = "", string strValidTo = "")
+        /// <summary>
+        /// Stores a licence record through the library's own database layer.
+        /// </summary>
+        internal static void Store(DateTime dtValidated, string strPaymentStatus)
         {
             objDb.Document_bookmarks_prd_Insert_Update(objDb.encryptQueryString(dtValidated.ToShortDateString()
-                + "|" + strPaymentStatus + "|ana@example.org|REG-1|" + strPlan + "||" + strValidTo));
+                + "|" + strPaymentStatus + "|ana@example.org|REG-1|||"));
         }
 
         [Fact]
@@ -75,11 +78,11 @@ namespace EvnoNor.Tests
         public void MonthlyFlag_SetForOldPaidRecord_ClearedForRecentOne()
         {
             cls_Validation obj = new cls_Validation();
-            Store(DateTime.Now.Date.AddDays(-100), "P", "2");
+            Store(DateTime.Now.Date.AddDays(-100), "P");
             obj.Set_Require_Licence_Validation_To_Run_EveryMonth();
             Assert.True(Functions.IsLicenceRequire_To_Check);
 
-            Store(DateTime.Now.Date.AddDays(-10), "P", "2");
+            Store(DateTime.Now.Date.AddDays(-10), "P");
             obj.Set_Require_Licence_Validation_To_Run_EveryMonth();
             Assert.False(Functions.IsLicenceRequire_To_Check);
         }

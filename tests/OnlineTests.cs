@@ -41,12 +41,6 @@ namespace EvnoNor.Tests
             obj.Document_bookmarks_prd_Delete();
         }
 
-        void Store(int intDaysAgo, string strPaymentStatus)
-        {
-            obj.Document_bookmarks_prd_Insert_Update(obj.encryptQueryString(DateTime.Now.Date.AddDays(-intDaysAgo).ToShortDateString()
-                + "|" + strPaymentStatus + "|ana@example.org|REG-1|2||"));
-        }
-
         static void AssertRefused(string strAnswer, string strExpected)
         {
             Assert.Equal("NoMoreLicence", new cls_Validation().GetValidationStatus1(strAnswer));
@@ -97,7 +91,7 @@ namespace EvnoNor.Tests
         [Fact]
         public void ValidateOnline_Refused_DeletesStoredTrialRecord()
         {
-            Store(0, "U");
+            LocalRecordTests.Store(DateTime.Now.Date, "U");
 
             Assert.False(obj.ValidateOnline());
             Assert.False(new LicenceDetails_From_Client().IsDataExist);
@@ -106,11 +100,11 @@ namespace EvnoNor.Tests
         [Fact]
         public void MonthlyValidation_PaidRecord100DaysOld_ReachesService()
         {
-            Store(10, "P");
+            LocalRecordTests.Store(DateTime.Now.Date.AddDays(-10), "P");
             obj.Licence_Validation_EveryMonth();
             Assert.True(new LicenceDetails_From_Client().IsDataExist);
 
-            Store(100, "P");
+            LocalRecordTests.Store(DateTime.Now.Date.AddDays(-100), "P");
             obj.Licence_Validation_EveryMonth();
             Assert.False(new LicenceDetails_From_Client().IsDataExist);
         }
