@@ -74,7 +74,7 @@ namespace EvnoNor.Product_validation.Classes
                     {
                         // The body is a JSON-encoded string, so it is deserialized to strip the
                         // surrounding quotes and escapes.
-                        result = JsonConvert.DeserializeObject<string>((response.Content.ReadAsStringAsync().Result));
+                        result = JsonConvert.DeserializeObject<string>(response.Content.ReadAsStringAsync().Result);
                     }
                     else
                     {
@@ -109,7 +109,7 @@ namespace EvnoNor.Product_validation.Classes
                     HttpResponseMessage response = client.GetAsync(apiurl).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        result = JsonConvert.DeserializeObject<string>((response.Content.ReadAsStringAsync().Result));
+                        result = JsonConvert.DeserializeObject<string>(response.Content.ReadAsStringAsync().Result);
                     }
                     else
                     {
@@ -142,7 +142,7 @@ namespace EvnoNor.Product_validation.Classes
                     HttpResponseMessage response = client.GetAsync(apiurl).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        result = JsonConvert.DeserializeObject<string>((response.Content.ReadAsStringAsync().Result));
+                        result = JsonConvert.DeserializeObject<string>(response.Content.ReadAsStringAsync().Result);
                     }
                     else
                     {
@@ -175,7 +175,7 @@ namespace EvnoNor.Product_validation.Classes
                     HttpResponseMessage response = client.GetAsync(apiurl).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        result = JsonConvert.DeserializeObject<string>((response.Content.ReadAsStringAsync().Result));
+                        result = JsonConvert.DeserializeObject<string>(response.Content.ReadAsStringAsync().Result);
                     }
                     else
                     {
@@ -207,7 +207,7 @@ namespace EvnoNor.Product_validation.Classes
                     HttpResponseMessage response = client.GetAsync(apiurl).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        countries = JsonConvert.DeserializeObject<List<Country>>((response.Content.ReadAsStringAsync().Result));
+                        countries = JsonConvert.DeserializeObject<List<Country>>(response.Content.ReadAsStringAsync().Result);
                     }
                     else
                     {

@@ -91,7 +91,7 @@ namespace EvnoNor.Product_validation.Classes
             {
                 status.AddRange(decryptQueryString(
                         strStatus.Replace(" ", "+")).Split('|'));
-                return status[1].ToString().Trim(); ;
+                return status[1].ToString().Trim();
             }
             catch (Exception)
             {
@@ -259,15 +259,15 @@ namespace EvnoNor.Product_validation.Classes
                 string strMacId = Get_MacID();
 
                 action.AccessCode = "ACCESS_CODE_PLACEHOLDER";
-                strOnlineStatus = obj.IsValid_ExternalClient_1(action, "1", strEmailID.ToString().Trim(),
-                    strRegCode.ToString().Trim(), strMacId, "", "", GetPaymentStatusFromClient());
+                strOnlineStatus = obj.IsValid_ExternalClient_1(action, "1", strEmailID.Trim(),
+                    strRegCode.Trim(), strMacId, "", "", GetPaymentStatusFromClient());
 
                 if (GetValidationStatus(strOnlineStatus) == "Valid")
                 {
                     string strValidated_date = DateTime.Now.Date.ToShortDateString()
                          + "|" + GetPaymentStatus(strOnlineStatus)
-                         + "|" + strEmailID.ToString().Trim()
-                         + "|" + strRegCode.ToString();
+                         + "|" + strEmailID.Trim()
+                         + "|" + strRegCode;
 
                     strValidated_date = encryptQueryString(strValidated_date);
 
@@ -322,7 +322,7 @@ namespace EvnoNor.Product_validation.Classes
                 {
                     DateTime data1 = Convert.ToDateTime(strValidated_date);
                     data1 = data1.Date;
-                    data1 = data1.AddDays(Convert.ToDouble(intAutoValidationPeriod));
+                    data1 = data1.AddDays(intAutoValidationPeriod);
                     DateTime data2 = data1.Date;
                     data1 = DateTime.Now;
 
@@ -369,7 +369,7 @@ namespace EvnoNor.Product_validation.Classes
                 {
                     DateTime data1 = Convert.ToDateTime(strValidated_date);
                     data1 = data1.Date;
-                    data1 = data1.AddDays(Convert.ToDouble(intAutoValidationPeriod));
+                    data1 = data1.AddDays(intAutoValidationPeriod);
                     DateTime data2 = data1.Date;
                     data1 = DateTime.Now;
 
@@ -427,7 +427,7 @@ namespace EvnoNor.Product_validation.Classes
 
                 data1 = Convert.ToDateTime(strValidated_date);
                 data1 = data1.Date;
-                data1 = data1.AddDays(Convert.ToDouble(intTrailPreriod));
+                data1 = data1.AddDays(intTrailPreriod);
                 data2 = data1.Date;
                 data1 = DateTime.Now;
                 if (data2 < data1.Date)
