@@ -12,9 +12,9 @@ namespace EvnoNor.Product_validation.Classes
     public class cls_Validation_BKP2022 : TaldalinCommon.Classes.dbLayer.Validation_dbl
     {
         #region useful method
-        private int intTrailPreriod = 21;
-        private int intAutoValidationPeriod = 90;
-        private int Product_ID = 3;
+        private int intTrailPreriod = Product_config.intTrailPreriod;
+        private int intAutoValidationPeriod = Product_config.intAutoValidationPeriod;
+        private int Product_ID = Product_config.Product_ID;
         #endregion
 
         #region method
