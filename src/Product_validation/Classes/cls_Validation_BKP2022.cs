@@ -308,7 +308,6 @@ namespace EvnoNor.Product_validation.Classes
                     return;
                 }
 
-                strValidated_date = ds.Tables[0].Rows[0][0].ToString();
                 strValidated_date = GetValidationDateFromClient();
 
                 string strValidation_status;
@@ -354,15 +353,10 @@ namespace EvnoNor.Product_validation.Classes
                     return;
                 }
 
-                strValidated_date = ds.Tables[0].Rows[0][0].ToString();
                 strValidated_date = GetValidationDateFromClient();
 
                 string strValidation_status;
                 strValidation_status = GetPaymentStatusFromClient();
-
-                string strEmailID, strRegCode;
-                strEmailID = GetEmailIDFromClient();
-                strRegCode = GetRegistrationCodeFromClient();
 
                 TaldalinCommon.Classes.Functions.IsLicenceRequire_To_Check = false;
                 if (strValidation_status == "P")
@@ -400,16 +394,10 @@ namespace EvnoNor.Product_validation.Classes
                     return true;
                 }
 
-                strValidated_date = ds.Tables[0].Rows[0][0].ToString();
-
                 strValidated_date = GetValidationDateFromClient();
 
                 string strValidation_status;
                 strValidation_status = GetPaymentStatusFromClient();
-
-                string strEmailID, strRegCode;
-                strEmailID = GetEmailIDFromClient();
-                strRegCode = GetRegistrationCodeFromClient();
 
 
                 if (strValidation_status == "P")
@@ -460,8 +448,6 @@ namespace EvnoNor.Product_validation.Classes
                 {
                     return 100;
                 }
-                strValidated_date = ds.Tables[0].Rows[0][0].ToString();
-
                 strValidated_date = GetValidationDateFromClient();
 
                 if (GetPaymentStatusFromClient() == "P")
