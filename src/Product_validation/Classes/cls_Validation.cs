@@ -248,17 +248,17 @@ namespace EvnoNor.Product_validation.Classes
         {
             ManagementObjectSearcher objMOS = new ManagementObjectSearcher("Select MacAddress,IPAddress from Win32_NetworkAdapterConfiguration where IPEnabled=TRUE");
 
-            string MoBo = "";
+            string strMacID = "";
             // The loop keeps the MAC of the last IP-enabled adapter that has one, so the WMI
             // enumeration order decides which MAC is used. With no such adapter the result is "".
             foreach (ManagementObject MyMgmtObj in objMOS.Get())
             {
                 if (MyMgmtObj["MacAddress"] != null)
                 {
-                    MoBo = MyMgmtObj["MacAddress"].ToString();
+                    strMacID = MyMgmtObj["MacAddress"].ToString();
                 }
             }
-            return (MoBo.Trim());
+            return (strMacID.Trim());
         }
 
         /// <summary>

@@ -48,11 +48,11 @@ namespace EvnoNor.Product_validation.Classes
             ManagementObjectSearcher query = new ManagementObjectSearcher("Select MacAddress,IPAddress from Win32_NetworkAdapterConfiguration where IPEnabled=TRUE");
             string macaddress = "";
 
-            foreach (ManagementObject forh in query.Get())
+            foreach (ManagementObject objAdapter in query.Get())
             {
-                if (forh["MacAddress"] != null)
+                if (objAdapter["MacAddress"] != null)
                 {
-                    macaddress = forh["MacAddress"].ToString();
+                    macaddress = objAdapter["MacAddress"].ToString();
                 }
             }
             return macaddress.Trim();
@@ -252,14 +252,14 @@ namespace EvnoNor.Product_validation.Classes
         {
             quatelix_pathfinder_614_vldSoapClient obj =
                 new quatelix_pathfinder_614_vldSoapClient();
-            AuthHeader action = new AuthHeader();
+            AuthHeader objAuthHeader = new AuthHeader();
             try
             {
                 string strOnlineStatus;
                 string strMacId = Get_MacID();
 
-                action.AccessCode = "ACCESS_CODE_PLACEHOLDER";
-                strOnlineStatus = obj.IsValid_ExternalClient_1(action, "1", strEmailID.Trim(),
+                objAuthHeader.AccessCode = "ACCESS_CODE_PLACEHOLDER";
+                strOnlineStatus = obj.IsValid_ExternalClient_1(objAuthHeader, "1", strEmailID.Trim(),
                     strRegCode.Trim(), strMacId, "", "", GetPaymentStatusFromClient());
 
                 if (GetValidationStatus(strOnlineStatus) == "Valid")
@@ -288,7 +288,7 @@ namespace EvnoNor.Product_validation.Classes
             finally
             {
                 obj = null;
-                action = null;
+                objAuthHeader = null;
             }
         }
 
@@ -483,12 +483,12 @@ namespace EvnoNor.Product_validation.Classes
         {
             quatelix_pathfinder_614_vldSoapClient obj =
                 new quatelix_pathfinder_614_vldSoapClient();
-            AuthHeader action = new AuthHeader();
+            AuthHeader objAuthHeader = new AuthHeader();
             try
             {
                 string strMacId = Get_MacID();
-                action.AccessCode = "ACCESS_CODE_PLACEHOLDER";
-                return obj.IsValid_ExternalClient_1(action, Product_ID.ToString(), strEmailID.Trim(),
+                objAuthHeader.AccessCode = "ACCESS_CODE_PLACEHOLDER";
+                return obj.IsValid_ExternalClient_1(objAuthHeader, Product_ID.ToString(), strEmailID.Trim(),
                        RegistrationCode.Trim(), strMacId, "", "", GetPaymentStatusFromClient());
 
             }
@@ -499,7 +499,7 @@ namespace EvnoNor.Product_validation.Classes
             finally
             {
                 obj = null;
-                action = null;
+                objAuthHeader = null;
             }
         }
 
@@ -511,12 +511,12 @@ namespace EvnoNor.Product_validation.Classes
         {
             quatelix_pathfinder_614_vldSoapClient obj =
                 new quatelix_pathfinder_614_vldSoapClient();
-            AuthHeader action = new AuthHeader();
+            AuthHeader objAuthHeader = new AuthHeader();
             try
             {
                 string strMacId = Get_MacID();
-                action.AccessCode = "ACCESS_CODE_PLACEHOLDER";
-                return obj.IsValid_ExternalClient_Free(action, Product_ID.ToString(), strEmailID.Trim(),
+                objAuthHeader.AccessCode = "ACCESS_CODE_PLACEHOLDER";
+                return obj.IsValid_ExternalClient_Free(objAuthHeader, Product_ID.ToString(), strEmailID.Trim(),
                        strFirstName.Trim(), Country_ID, strMacId, "", "", GetPaymentStatusFromClient());
 
             }
@@ -527,7 +527,7 @@ namespace EvnoNor.Product_validation.Classes
             finally
             {
                 obj = null;
-                action = null;
+                objAuthHeader = null;
             }
         }
         #endregion
