@@ -125,14 +125,9 @@ namespace EvnoNor.Product_validation.Classes
                     return status[1].ToString().Trim();
                 }
             }
-            catch (Exception
-                )
+            catch (Exception)
             {
                 return "";
-            }
-            finally
-            {
-
             }
         }
 
@@ -162,14 +157,9 @@ namespace EvnoNor.Product_validation.Classes
                     return status[0].ToString().Trim();
                 }
             }
-            catch (Exception
-                )
+            catch (Exception)
             {
                 return "";
-            }
-            finally
-            {
-
             }
         }
 
@@ -203,10 +193,6 @@ namespace EvnoNor.Product_validation.Classes
             {
                 return "";
             }
-            finally
-            {
-
-            }
         }
 
         /// <summary>
@@ -238,10 +224,6 @@ namespace EvnoNor.Product_validation.Classes
             catch (Exception)
             {
                 return "";
-            }
-            finally
-            {
-
             }
         }
 
